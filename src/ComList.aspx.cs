@@ -16,6 +16,7 @@ public partial class MIS_Memo_ComList : System.Web.UI.Page
     B_Comment bll = new B_Comment();
     M_Comment Mcom = new M_Comment();
     M_MisInfo model = new M_MisInfo();
+    B_MisInfo misBll = new B_MisInfo();
     protected void Page_Load(object sender, EventArgs e)
     {
         if (function.IsNumeric(Request["pid"]))
@@ -104,6 +105,7 @@ public partial class MIS_Memo_ComList : System.Web.UI.Page
         int Com_ID = Convert.ToInt32(HidID.Value);
         int Meid = Convert.ToInt32(Request["pid"]);
         Mcom = bll.SelReturnModel(Com_ID);
+        model = misBll.SelReturnModel(Meid);
         SqlParameter[] param = new SqlParameter[]
         {
             new SqlParameter("Contents",Txtcos.Text),
@@ -113,8 +115,9 @@ public partial class MIS_Memo_ComList : System.Web.UI.Page
         {
             if (Chk.Checked)
             {
-                model.IsWarn = model.IsWarn.Substring(0, (model.IsWarn.LastIndexOf("|")));
+                model.IsWarn = model.IsWarn.Substring(0, (model.IsWarn.LastIndexOf("|") + 1));
                 model.IsWarn = model.IsWarn + "本人,所有人";
+                misBll.UpdateByModel(model);
             }
             Response.Write("<script>alert('修改成功');location.href='MemoDetail.aspx?MID=" + Meid + "'</script>");
         }

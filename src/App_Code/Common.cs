@@ -1,0 +1,15 @@
+namespace ZoomLa.Common
+{
+    public class function
+    {
+        public static bool IsNumeric(string s) { return int.TryParse(s, out int n); }
+    }
+    public class DataConverter
+    {
+        public static int CLng(object o)
+        {
+            int.TryParse(o + "", out int n);
+            return n;
+        }
+    }
+}

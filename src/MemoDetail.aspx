@@ -1,0 +1,2 @@
+<%@ Page %>
+<iframe src="ComList.aspx?pid=<%=Server.UrlEncode(Request["MID"])%>"></iframe>
