@@ -1,5 +1,5 @@
 <%@ Page CodeFile="ComList.aspx.cs" Inherits="MIS_Memo_ComList" %>
-<form runat="server">
+<meta charset=utf-8><form runat="server">
 <asp:Repeater ID="Repeater1" runat="server" OnItemCommand="Repeater1_ItemCommmand"><ItemTemplate><p>
 <%#getUserface(Eval("UserID")+"")%><%#getUserInfo(Eval("UserID")+"")%> <%#Eval("CommentTime")%> <span><%#Eval("Contents")%></span>
 <a href="#" onclick="HidID.value=<%#Eval("CommentID")%>;Txtcos.value=previousElementSibling.innerText;return false">编辑</a>
