@@ -74,7 +74,7 @@ public partial class MIS_Memo_ComList : System.Web.UI.Page
         string str = "";
         if (dt != null && dt.Rows.Count > 0)
         {
-            str = "<img src='" + dt.Rows[0]["Userface"].ToString() + "' class='uface' />";
+            str = "<img src='" + Server.HtmlEncode(dt.Rows[0]["Userface"].ToString()) + "' class='uface' />";
         }
         else
         {
