@@ -1,6 +1,6 @@
 <%@ Page CodeFile="ComList.aspx.cs" Inherits="MIS_Memo_ComList" %>
 <meta charset=utf-8><form runat="server">
-<asp:Repeater ID="Repeater1" runat="server" OnItemCommand="Repeater1_ItemCommmand"><ItemTemplate><p>
+<asp:Repeater ID="Repeater1" runat="server" OnItemCommand="Repeater1_ItemCommand"><ItemTemplate><p>
 <%#getUserface(Eval("UserID")+"")%><%#getUserInfo(Eval("UserID")+"")%> <%#Eval("CommentTime")%> <span><%#Eval("Contents")%></span>
 <a href="#" onclick="HidID.value=<%#Eval("CommentID")%>;Txtcos.value=previousElementSibling.innerText;return false">编辑</a>
 <asp:LinkButton runat="server" CommandName="Del" CommandArgument='<%#Eval("CommentID")%>' Text="删除"/></p></ItemTemplate></asp:Repeater>

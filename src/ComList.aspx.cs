@@ -41,7 +41,7 @@ public partial class MIS_Memo_ComList : System.Web.UI.Page
             LinkMore.Visible = false;
         }
     }
-    protected void Repeater1_ItemCommmand(object sender, RepeaterCommandEventArgs e)
+    protected void Repeater1_ItemCommand(object sender, RepeaterCommandEventArgs e)
     {
         int ComID = Convert.ToInt32(e.CommandArgument);
         if (e.CommandName == "Edit")
