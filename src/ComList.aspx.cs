@@ -85,7 +85,7 @@ public partial class MIS_Memo_ComList : System.Web.UI.Page
     /// <summary>
     /// 查看所有评论
     /// </summary>
-    protected void AllCOmment()
+    protected void AllComment()
     {
         DataTable dt = bll.Sel("GeneralID=" + DataConverter.CLng(Request.QueryString["pid"]) + " And type=3", "");
         Repeater1.DataSource = dt;
