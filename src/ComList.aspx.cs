@@ -33,8 +33,7 @@ public partial class MIS_Memo_ComList : System.Web.UI.Page
         if (dt1.Rows.Count > 2)
         {
             LinkMore.Visible = true;
-            int num = dt1.Rows.Count - 2;
-            LinkMore.Text = "查看更多评论(" + num.ToString() + ")";
+            LinkMore.Text = "查看更多评论(" + (dt1.Rows.Count - 2) + ")";
         }
         else
         {
