@@ -114,7 +114,7 @@ public partial class MIS_Memo_ComList : System.Web.UI.Page
         {
             if (Chk.Checked)
             {
-                model.IsWarn = model.IsWarn.Substring(0, (model.IsWarn.LastIndexOf("|") + 1));
+                model.IsWarn = model.IsWarn.Substring(0, model.IsWarn.LastIndexOf("|") + 1);
                 model.IsWarn = model.IsWarn + "本人,所有人";
                 misBll.UpdateByModel(model);
             }
