@@ -2,7 +2,7 @@ namespace ZoomLa.Common
 {
     public class function
     {
-        public static bool IsNumeric(string s) { return int.TryParse(s, out int n); }
+        public static bool IsNumeric(string s) { return int.TryParse(s, out _); }
     }
     public class DataConverter
     {
